@@ -135,16 +135,16 @@ namespace UIKit
         }
 
         public UIColor Color { get; set; }
-        public bool IsAnimating { get; private set; }
 
+        /// <summary>
+        /// Nothing is drawn here, so the spinner has nothing to animate.
+        /// </summary>
         public void StartAnimating()
         {
-            IsAnimating = true;
         }
 
         public void StopAnimating()
         {
-            IsAnimating = false;
         }
     }
 
