@@ -14,11 +14,11 @@ namespace Shared
             switch (ABAddressBook.GetAuthorizationStatus())
             {
                 case ABAuthorizationStatus.NotDetermined:
-                    ABAddressBook.Create(out NSError error).RequestAccess((b, ss) =>
+                    ABAddressBook.Create(out NSError error).RequestAccess((granted, requestError) =>
                     {
                         Application.RunOnMainThread(() =>
                         {
-                            if (b)
+                            if (granted)
                             {
                                 var abPv = new ABPeoplePickerNavigationController();
                                 abPv.Cancelled += Picker_Cancelled;
