@@ -235,7 +235,7 @@ namespace Shared
                              AlreadyToTopAction?.Invoke();
                          }
                      }
-                     this.VerticalRefreshScrolViewLayout?.ScrolledEventHandler?.Invoke(this, new MouseEventArgs() { X = (float)(sender as MyVerticalRefreshScrolViewLayout).ContentOffset.X, Y = (float)(sender as MyVerticalRefreshScrolViewLayout).ContentOffset.Y });
+                     this.VerticalRefreshScrolViewLayout?.ScrolledEventHandler?.Invoke(this, new MouseEventArgs() { X = (float)this.ContentOffset.X, Y = (float)this.ContentOffset.Y });
                  };
 
                 DraggingStarted += (object sender, EventArgs e) =>
