@@ -48,7 +48,7 @@ namespace Shared
             if (!bAddHeaderView)
             {
                 bAddHeaderView = true;
-                (viewGroup as MyVerticalRefreshScrolViewLayout).AddSubview(this.mHeaderLoadingView);
+                viewGroup.AddSubview(this.mHeaderLoadingView);
             }
 
             // Even with refresh off, the header is still added; it just never shows.
